@@ -2,6 +2,7 @@ using System.Text;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;
 using CYVITIX.Analytics.Contract.Models.Alerts;
+using CYVITIX.Analytics.Contract.Services;
 
 namespace  CYVITIX.Analytics.Contract;
 

@@ -7,7 +7,6 @@ using CYVITIX.Analytics.Contract.Models.DataDownload;
 using CYVITIX.Analytics.Contract.Services;
 using CYVITIX.Service.Base.Controllers;
 using CYVITIX.Service.Base.Decorators;
-using CYVITIX.Service.Base.Extensions;
 using CYVITIX.Service.Base.Models.Responses;
 using CYVITIX.Service.Base.Services.Discovery;
 using CYVITIX.Service.Base.Services.Context;

@@ -8,7 +8,6 @@ using CYVITIX.Analytics.Contract.Models;
 using CYVITIX.Analytics.Contract.Models.ClientLog;
 using CYVITIX.Analytics.Contract.Services;
 using CYVITIX.Service.Base.Controllers;
-using CYVITIX.Service.Base.Extensions;
 using CYVITIX.Service.Base.Models.Responses;
 using CYVITIX.Service.Base.Services.Discovery;
 using CYVITIX.Service.Base.Services.Context;

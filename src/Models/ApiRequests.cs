@@ -1,7 +1,6 @@
 using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 using CYVITIX.Service.Base.Models;
-using CYVITIX.Service.Base.Models.Requests;
 using CYVITIX.Service.Base.Models.Responses;
 
 namespace CYVITIX.Analytics.Contract.Models;

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using CYVITIX.Analytics.Contract.Models;
 using CYVITIX.Analytics.Contract.Models.Alerts;
 using CYVITIX.Analytics.Contract.Models.AnalyticsV2;
-using CYVITIX.Service.Base.Extensions;
 /// <summary>
 /// Contract for Analytics Service
 /// </summary>

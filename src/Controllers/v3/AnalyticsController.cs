@@ -8,7 +8,6 @@ using CYVITIX.Analytics.Contract.Services;
 using CYVITIX.Service.Base.Controllers;
 using CYVITIX.Service.Base.Decorators;
 using CYVITIX.Service.Base.Models.Responses;
-using CYVITIX.Service.Base.Models.Responses.Services;
 using CYVITIX.Service.Base.Services.Context;
 using CYVITIX.Service.Base.Services.Discovery;
 
