@@ -77,7 +77,7 @@ public class AggregationAdminController(
         }
 
         CallContext context = ConfigureCallContext(this._requestData, cancellationToken);
-        var response = await aggregationAdminService.GetAggregationStatusAsync(tenantCode, date, context).ConfigureAwait(false);
+        var response = await aggregationAdminService.GetAggregationStatusAsync(new AggregationStatusRequest { TenantCode = tenantCode, Date = date }, context).ConfigureAwait(false);
         return FormatResponse(response, "GetAggregationStatusAsync");
     }
 }

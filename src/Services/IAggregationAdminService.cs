@@ -21,11 +21,10 @@ public interface IAggregationAdminService
 
         /// <summary>
         /// Looks up the job status for a single tenant code and a single date, rather than for a
-        /// range.
+        /// range. Both travel in one request, as gRPC binds one data parameter.
         /// </summary>
         [OperationContract]
         Task<AggregationJobStatusResponse> GetAggregationStatusAsync(
-         string tenantCode,
-         DateTime date,
+         AggregationStatusRequest request,
          ProtoBuf.Grpc.CallContext context = default);
 }
