@@ -5,7 +5,7 @@ namespace CYVITIX.Analytics.Contract.Tests;
 
 public class GatewayTests
 {
-    private static GatewayFactory WithoutAnalyticsService() => new(new() { ["Discovery:CYVITIX.Analytics"] = "" });
+    private static HostFactory<global::Program> WithoutAnalyticsService() => new(new() { ["Discovery:CYVITIX.Analytics"] = "" });
 
     [Theory]
     [InlineData("api/v3/analytics/daily-summary?tenantId=t1", "IAnalyticsV3Service")]

@@ -1,0 +1,138 @@
+using System.Net;
+using System.Net.Http.Json;
+using CYVITIX.Analytics.Contract.Models.Alerts;
+using CYVITIX.Analytics.Contract.Services;
+using CYVITIX.Service.Base.Services.Discovery;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace CYVITIX.Analytics.Contract.Tests;
+
+[Collection(nameof(Platform))]
+public class ServerJobsTests(Platform platform)
+{
+    private readonly HttpClient _client = platform.Client;
+
+    [Fact]
+    public async Task App_versions_are_created_read_listed_updated_and_deleted()
+    {
+        var created = (await Platform.Answer(await _client.PostAsJsonAsync("api/v1/appversion", new { version = "3.1.0", minimumVersion = "3.0.0", isActive = false }), HttpStatusCode.OK))["data"]!;
+        var id = created["id"]!.GetValue<Guid>();
+
+        Assert.Equal("3.1.0", (await platform.Data($"api/v1/appversion/{id}"))["version"]!.GetValue<string>());
+        Assert.Contains((await platform.Data("api/v1/appversion")).AsArray(), v => v!["id"]!.GetValue<Guid>() == id);
+        var updated = await Platform.Answer(await _client.PutAsJsonAsync($"api/v1/appversion/{id}", new { version = "3.2.0", isActive = false }), HttpStatusCode.OK);
+        Assert.Equal("3.2.0", updated["data"]!["version"]!.GetValue<string>());
+        Assert.NotNull(updated["data"]!["modifiedDate"]!.GetValue<DateTime?>());
+        await Platform.Answer(await _client.DeleteAsync($"api/v1/appversion/{id}"), HttpStatusCode.OK);
+        await Platform.Answer(await _client.GetAsync($"api/v1/appversion/{id}"), HttpStatusCode.NotFound);
+    }
+
+    [Fact]
+    public async Task Version_check_forces_below_the_minimum_and_offers_below_the_latest()
+    {
+        await Platform.Answer(await _client.PostAsJsonAsync("api/v1/appversion", new { version = "9.5.0", minimumVersion = "9.0.0", storeUrl = "https://store.test/app" }), HttpStatusCode.OK);
+        var anonymous = platform.Gateway.CreateClient();
+
+        async Task<(bool Force, bool Optional)> Check(string version)
+        {
+            var data = (await Platform.Answer(await anonymous.GetAsync($"api/v1/appversion/check?currentVersion={version}"), HttpStatusCode.OK))["data"]!;
+            Assert.Equal(("9.5.0", "https://store.test/app"), (data["latestVersion"]!.GetValue<string>(), data["storeUrl"]!.GetValue<string>()));
+            return (data["forceUpdate"]!.GetValue<bool>(), data["optionalUpdate"]!.GetValue<bool>());
+        }
+
+        Assert.Equal((true, false), await Check("8.9"));
+        Assert.Equal((false, true), await Check("9.1.0"));
+        Assert.Equal((false, false), await Check("9.5.0"));
+    }
+
+    [Fact]
+    public async Task Client_logs_reach_the_server()
+    {
+        var logs = new[] { new { level = "error", message = "dial failed", screen = "Dialer" } };
+
+        await Platform.Answer(await _client.PostAsJsonAsync("api/v1/insights/client-logs", logs), HttpStatusCode.OK);
+
+        Assert.Contains(platform.Server.Services.GetRequiredService<InsightsService>().ClientLogs, l => l.Message == "dial failed" && l.Screen == "Dialer");
+    }
+
+    [Fact]
+    public async Task Backfill_aggregates_each_day_and_status_follows_it()
+    {
+        Assert.Equal("NotStarted", await Status("2026-03-03"));
+
+        var backfill = (await Platform.Answer(await _client.PostAsJsonAsync("api/v1/aggregationadmin/backfill",
+            new { tenantCode = "ta", fromDate = "2026-03-02", toDate = "2026-03-03" }), HttpStatusCode.OK))["data"]!;
+        var day = await platform.Data("api/v1/aggregationadmin/status?tenantCode=ta&date=2026-03-03");
+
+        Assert.Equal((2, 0), (backfill["daysSucceeded"]!.GetValue<int>(), backfill["daysFailed"]!.GetValue<int>()));
+        Assert.Equal("Completed", await Status("2026-03-03"));
+        Assert.Equal((2, 1, 2), (day["tenantUsageCount"]!.GetValue<int>(), day["userUsageCount"]!.GetValue<int>(), day["bookmarkUsageCount"]!.GetValue<int>()));
+        await Platform.Answer(await _client.PostAsJsonAsync("api/v1/aggregationadmin/backfill", new { tenantCode = "ta", fromDate = "2026-03-03", toDate = "2026-03-02" }), HttpStatusCode.BadRequest);
+    }
+
+    private async Task<string> Status(string date) =>
+        ((Models.Aggregation.AggregationJobStatusType)(await platform.Data($"api/v1/aggregationadmin/status?tenantCode=ta&date={date}"))["status"]!.GetValue<int>()).ToString();
+
+    [Fact]
+    public async Task Download_search_maps_the_matching_calls_a_page_at_a_time()
+    {
+        var client = platform.ApiKeyClient("test-key");
+
+        var rows = (await Platform.Answer(await client.PostAsJsonAsync("api/v1/datadownload/search", new { agents = new[] { "a1" }, limit = 2, offset = 0 }), HttpStatusCode.OK))["data"]!.AsArray();
+        var outbound = (await Platform.Answer(await client.PostAsJsonAsync("api/v1/datadownload/search", new { agents = new[] { "a1" }, callDirections = new[] { "outbound" } }), HttpStatusCode.OK))["data"]!.AsArray();
+
+        Assert.Equal(2, rows.Count);
+        Assert.Equal(["0b0e0c9a-0000-4000-8000-000000000004", "0b0e0c9a-0000-4000-8000-000000000003"], rows.Select(r => r!["callRecordID"]!.GetValue<string>()));
+        var c1 = Assert.Single(outbound)!;
+        Assert.Equal(("Ann Smith", "Agreed a renewal", "Dee Fox", "crm-k1"), (c1["agentName"]!.GetValue<string>(), c1["summary"]!.GetValue<string>(), c1["contactName"]!.GetValue<string>(), c1["contactReference"]!.GetValue<string>()));
+    }
+
+    [Fact]
+    public async Task Call_logs_are_the_calls_of_the_period()
+    {
+        var rows = (await Platform.Answer(await platform.ApiKeyClient("test-key").PostAsJsonAsync("api/v1/datadownload/call-logs",
+            new { from = "2026-03-02", to = "2026-03-03", limit = 10, offset = 1 }), HttpStatusCode.OK))["data"]!.AsArray();
+
+        Assert.Equal(["0b0e0c9a-0000-4000-8000-000000000003", "0b0e0c9a-0000-4000-8000-000000000002", "0b0e0c9a-0000-4000-8000-000000000001"], rows.Select(r => r!["callRecordId"]!.GetValue<string>()));
+        Assert.Equal(("Bob Jones", "+14155550100"), (rows[1]!["agentName"]!.GetValue<string>(), rows[1]!["contactPhoneNumber"]!.GetValue<string>()));
+    }
+
+    [Fact]
+    public async Task Only_an_error_level_twilio_alert_is_posted_to_the_webhook()
+    {
+        var payload = """{"resource_sid":"CA77","error_code":"11200","more_info":{"Msg":"HTTP retrieval failure"}}""";
+        FormUrlEncodedContent Form(string level) => new(new Dictionary<string, string> { ["Level"] = level, ["Payload"] = payload, ["Sid"] = "NO1", ["AccountSid"] = "AC9" });
+        var anonymous = platform.Gateway.CreateClient();
+        platform.Posted.Clear();
+
+        await Platform.Answer(await anonymous.PostAsync("api/v1/analytics/twilioalert?accountName=acme", Form("WARNING")), HttpStatusCode.OK);
+        Assert.Empty(platform.Posted);
+        await Platform.Answer(await anonymous.PostAsync("api/v1/analytics/twilioalert?accountName=acme", Form("ERROR")), HttpStatusCode.OK);
+
+        var text = Newtonsoft.Json.JsonConvert.DeserializeObject<AlertMessage>(Assert.Single(platform.Posted))!.text;
+        Assert.All(["acme", "AC9", "11200", "HTTP retrieval failure", "CA77"], part => Assert.Contains(part, text));
+    }
+
+    [Fact]
+    public async Task A_slack_alert_requested_through_the_discoverable_client_is_posted()
+    {
+        var service = await platform.Gateway.Services.GetRequiredService<IDiscoverableService<IAnalyticsService>>().GetServiceAsync();
+        platform.Posted.Clear();
+
+        var response = await service.GetSlackMessagePostRequest(new SlackAlertRequest { Level = "WARN", Message = "Queue is long", Payload = "12 waiting" });
+
+        Assert.Null(response.Error);
+        Assert.Equal("[WARN] Queue is long\n12 waiting", Newtonsoft.Json.JsonConvert.DeserializeObject<SlackMessage>(Assert.Single(platform.Posted))!.text);
+    }
+
+    [Fact]
+    public async Task Downloads_need_a_listed_api_key_and_stop_past_200_a_minute()
+    {
+        await Platform.Answer(await platform.ApiKeyClient("not-listed").PostAsJsonAsync("api/v1/datadownload/search", new { }), HttpStatusCode.Unauthorized);
+
+        var client = platform.ApiKeyClient("limit-key");
+        for (var i = 0; i < 200; i++)
+            await Platform.Answer(await client.PostAsJsonAsync("api/v1/datadownload/call-logs", new { limit = 1 }), HttpStatusCode.OK);
+        Assert.Equal(HttpStatusCode.TooManyRequests, (await client.PostAsJsonAsync("api/v1/datadownload/call-logs", new { limit = 1 })).StatusCode);
+    }
+}
