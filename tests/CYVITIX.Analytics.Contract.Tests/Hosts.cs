@@ -106,3 +106,14 @@ public sealed class Platform : IAsyncLifetime
 
 [CollectionDefinition(nameof(Platform))]
 public class PlatformCollection : ICollectionFixture<Platform>;
+
+public static class JsonValues
+{
+    public static int Int(this JsonNode? node) => node!.GetValue<int>();
+
+    public static double Number(this JsonNode? node) => node!.GetValue<double>();
+
+    public static string Text(this JsonNode? node) => node!.GetValue<string>();
+
+    public static IEnumerable<JsonNode> Items(this JsonNode? node) => node!.AsArray().Select(item => item!);
+}
