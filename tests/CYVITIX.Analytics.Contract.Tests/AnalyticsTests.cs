@@ -10,7 +10,7 @@ public class AnalyticsTests(Platform platform)
     private const string March2To3 = "tenantId=ta&startDate=2026-03-02&endDate=2026-03-03";
 
     private static (double, double, double, double, double) Figures(System.Text.Json.Nodes.JsonNode? f) =>
-        (f["leads"].Number(), f["callsMade"].Number(), f["failedCalls"].Number(), f["callsLanded"].Number(), f["opportunities"].Number());
+        (f!["leads"].Number(), f["callsMade"].Number(), f["failedCalls"].Number(), f["callsLanded"].Number(), f["opportunities"].Number());
 
     [Fact]
     public async Task Campaign_figures_for_the_team_per_user_and_for_the_user()
