@@ -19,8 +19,6 @@ namespace CYVITIX.Service.Base.Services.Discovery
     /// <summary>Hands out a client for the service contract T, or null when it cannot be found.</summary>
     public interface IDiscoverableService<T> where T : class
     {
-        string ServiceName { get; }
-
         Task<T> GetServiceAsync(CancellationToken cancellationToken = default);
     }
 
@@ -67,8 +65,8 @@ namespace CYVITIX.Service.Base.Services.Context
     /// <summary>What the host knows of the signed-in caller of the current request.</summary>
     public interface IRequestData
     {
-        string UserId { get; set; }
+        string UserId { get; }
 
-        string TenantCode { get; set; }
+        string TenantCode { get; }
     }
 }

@@ -48,8 +48,6 @@ namespace CYVITIX.Service.Base.Models.Responses
         [System.Text.Json.Serialization.JsonIgnore]
         public int StatusCode { get; } = statusCode;
 
-        public bool Success => StatusCode is >= 200 and < 300;
-
         public string Message { get; } = message;
     }
 
