@@ -33,10 +33,9 @@ public class AnalyticsService(Store store, IAlertNotifier alertNotifier, ISlackN
 
     public Task<TeamStatsResponse> GetTeamStatsAsync(TeamStatsRequest request, CallContext callContext = default) => Store.Answer(() =>
     {
-        static bool Any(string[]? wanted, string? value) => wanted is not { Length: > 0 } || wanted.Contains(value ?? string.Empty, StringComparer.OrdinalIgnoreCase);
         var calls = store.Calls(period: Period.Resolve(request.From, request.To, null), team: request.TeamId).Where(c =>
-            Any(request.CallDirections, c.CallDirection) && Any(request.CallStatuses, c.Status) && Any(request.CallMediums, c.CallMedium)
-            && Any(request.AccountIds, c.Account?.RemoteId)
+            Store.Matches(request.CallDirections, c.CallDirection) && Store.Matches(request.CallStatuses, c.Status) && Store.Matches(request.CallMediums, c.CallMedium)
+            && Store.Matches(request.AccountIds, c.Account?.RemoteId)
             && (request.BookmarkIds is not { Length: > 0 } || c.Bookmarks?.Any(b => request.BookmarkIds.Contains(b.BookmarkTemplate?.Id)) == true)
             && (request.Keywords is not { Length: > 0 } || request.Keywords.Any(k => $"{c.OpenAICallSummary} {c.Note?.MarkdownText}".Contains(k, StringComparison.OrdinalIgnoreCase)))).ToList();
         return new TeamStatsResponse(Team(Figures(calls)), Team(Figures(calls, Math.Max(1, store.UsersOf(null, request.TeamId).Count()))), Team(Figures(calls.Where(c => c.UserId == request.UserId))));
@@ -100,7 +99,7 @@ public class AnalyticsService(Store store, IAlertNotifier alertNotifier, ISlackN
         {
             TotalCalls = calls.Count,
             AverageDuration = calls.Count == 0 ? 0 : Math.Round(calls.Average(c => c.CallDuration), 2),
-            PeakHours = hours.Where(h => h.Calls == hours.Max(m => m.Calls)).Select(h => h.Hour).ToList(),
+            PeakHours = PeakHours(hours),
             SuccessRate = Store.Percent(calls.Count(Store.Successful), calls.Count),
             TotalTalkTime = calls.Sum(c => c.CallDuration),
             HourlyDistribution = hours,
@@ -220,6 +219,9 @@ public class AnalyticsService(Store store, IAlertNotifier alertNotifier, ISlackN
 
     public static List<HourlyDistribution> Hourly(IEnumerable<CallRecord> calls) =>
         calls.GroupBy(c => c.CreatedDate!.Value.Hour).OrderBy(g => g.Key).Select(g => new HourlyDistribution { Hour = $"{g.Key:D2}:00", Calls = g.Count() }).ToList();
+
+    public static List<string> PeakHours(List<HourlyDistribution> hours) =>
+        hours.Where(h => h.Calls == hours.Max(m => m.Calls)).Select(h => h.Hour).ToList();
 
     /// <summary>Calls per day of the period, or per hour when the period is one day.</summary>
     public static List<CallVolumeTrend> Trends(Store store, string? tenant, Period period)

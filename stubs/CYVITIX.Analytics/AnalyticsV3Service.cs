@@ -22,7 +22,7 @@ public class AnalyticsV3Service(Store store) : IAnalyticsV3Service
             To = period.To,
             TotalCalls = metrics.TotalCalls,
             AverageDuration = metrics.TotalCalls == 0 ? 0 : Math.Round((double)metrics.TotalCallDurationSeconds / metrics.TotalCalls, 2),
-            PeakHours = hours.Where(h => h.Calls == hours.Max(m => m.Calls)).Select(h => h.Hour).ToList(),
+            PeakHours = AnalyticsService.PeakHours(hours),
             SuccessRate = metrics.SuccessRate,
             TotalTalkTime = metrics.TotalCallDurationSeconds,
             HourlyDistribution = hours,

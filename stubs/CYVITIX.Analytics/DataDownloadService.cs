@@ -14,10 +14,9 @@ public class DataDownloadService(Store store) : IDataDownloadService
 {
     public Task<GenericListResponse<CallRecordForCallDetailsDB>> GetCallDetailsAsync(DataDownloadRequest request, CallContext context = default) => Store.Answer(() =>
     {
-        static bool Any(List<string>? wanted, string? value) => wanted is not { Count: > 0 } || wanted.Contains(value ?? string.Empty, StringComparer.OrdinalIgnoreCase);
         var calls = store.Calls(period: Period.Resolve(request.From, request.To, null)).Where(c =>
-            Any(request.Agents, c.UserId) && Any(request.Teams, c.TeamId) && Any(request.Contacts, c.ContactId)
-            && Any(request.CallDirections, c.CallDirection) && Any(request.CallStatuses, c.Status) && Any(request.CallOutcomes, c.CallOutcome)
+            Store.Matches(request.Agents, c.UserId) && Store.Matches(request.Teams, c.TeamId) && Store.Matches(request.Contacts, c.ContactId)
+            && Store.Matches(request.CallDirections, c.CallDirection) && Store.Matches(request.CallStatuses, c.Status) && Store.Matches(request.CallOutcomes, c.CallOutcome)
             && (request.CallDurations is not { Count: > 0 } || request.CallDurations.Any(d => c.CallDuration >= (d.From ?? 0) && c.CallDuration <= (d.To ?? int.MaxValue)))
             && (string.IsNullOrEmpty(request.ActivityType) || Store.Is(c.ActivityType, request.ActivityType))
             && (request.Bookmarks is not { Count: > 0 } || c.Bookmarks?.Any(b => request.Bookmarks.Contains(b.BookmarkTemplate?.Id ?? string.Empty)) == true)

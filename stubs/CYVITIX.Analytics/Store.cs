@@ -103,6 +103,10 @@ public class Store
 
     public static string Name(User? user) => $"{user?.FirstName} {user?.LastName}".Trim();
 
+    /// <summary>True when no values are wanted or the value is one of them, ignoring case.</summary>
+    public static bool Matches(IReadOnlyCollection<string>? wanted, string? value) =>
+        wanted is not { Count: > 0 } || wanted.Contains(value ?? string.Empty, StringComparer.OrdinalIgnoreCase);
+
     public static bool Is(string? value, string expected) => string.Equals(value, expected, StringComparison.OrdinalIgnoreCase);
 
     public static bool Inbound(CallRecord call) => Is(call.CallDirection, "Inbound");
