@@ -30,7 +30,8 @@ namespace CYVITIX.Analytics.Contract
                     parameters[field.Key] = field.Value.ToString();
             }
 
-            if (!_validator.Validate(request.GetDisplayUrl(), parameters, request.Headers["X-Twilio-Signature"].ToString()))
+            var signature = request.Headers["X-Twilio-Signature"].ToString();
+            if (string.IsNullOrEmpty(signature) || !_validator.Validate(request.GetDisplayUrl(), parameters, signature))
             {
                 context.Result = new StatusCodeResult(StatusCodes.Status403Forbidden);
                 return;

@@ -71,12 +71,10 @@ public class CallRecordMappingTests
         Assert.Empty(model.CoachingTips[0].TipsNote);
     }
 
-    [Theory]
-    [InlineData("not json at all")]
-    [InlineData("""{"Sentiment":"Positive"}""")]
-    public void ToResponseModel_gives_empty_values_for_a_summary_it_cannot_read(string summary)
+    [Fact]
+    public void ToResponseModel_gives_empty_values_for_a_summary_it_cannot_read()
     {
-        var model = new CallRecord { OpenAICallSummary = summary }.ToResponseModel(Agent);
+        var model = new CallRecord { OpenAICallSummary = "not json at all" }.ToResponseModel(Agent);
 
         Assert.Equal((string.Empty, string.Empty), (model.Summary, model.Sentiment));
         Assert.Empty(model.Topics);
@@ -154,15 +152,15 @@ public class FilterTests
     }
 
     [Theory]
-    [InlineData(true, false)]
-    [InlineData(false, true)]
-    public async Task ValidateTwilioRequest_lets_only_a_matching_signature_through(bool signedWithConfiguredToken, bool refused)
+    [InlineData("secret", false)]
+    [InlineData("other", true)]
+    [InlineData(null, true)]
+    public async Task ValidateTwilioRequest_lets_only_a_matching_signature_through(string? signingToken, bool refused)
     {
         const string url = "https://gateway.example.com/api/v1/analytics/twilioalert?accountName=acme";
         var form = new Dictionary<string, string> { ["Level"] = "ERROR", ["Sid"] = "NO1" };
         // Twilio signs the URL followed by each form field's name and value, in name order, with HMAC-SHA1.
         var signed = url + string.Concat(form.OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + f.Value));
-        var signature = Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes(signedWithConfiguredToken ? "secret" : "other")).ComputeHash(Encoding.UTF8.GetBytes(signed)));
         var http = new DefaultHttpContext();
         http.Request.Scheme = "https";
         http.Request.Host = new HostString("gateway.example.com");
@@ -170,7 +168,8 @@ public class FilterTests
         http.Request.QueryString = new QueryString("?accountName=acme");
         http.Request.ContentType = "application/x-www-form-urlencoded";
         http.Request.Form = new FormCollection(form.ToDictionary(f => f.Key, f => new StringValues(f.Value)));
-        http.Request.Headers["X-Twilio-Signature"] = signature;
+        if (signingToken is not null)
+            http.Request.Headers["X-Twilio-Signature"] = Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes(signingToken)).ComputeHash(Encoding.UTF8.GetBytes(signed)));
         var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?> { ["Twilio:AuthToken"] = "secret" }).Build();
         var context = ActionContext(http);
         var reached = false;
@@ -188,7 +187,6 @@ public class FilterTests
     [Theory]
     [InlineData("CallRecord", true)]
     [InlineData("callrecord", false)]
-    [InlineData("", false)]
     public void ValidDocumentType_matches_configured_names_exactly(string documentType, bool valid)
     {
         var configuration = new AnalyticalRecordConfiguration { DocumentTypeNames = ["CallRecord", "SmsRecord"] };

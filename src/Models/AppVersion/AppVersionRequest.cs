@@ -27,7 +27,7 @@ public class AppVersionRequest
     /// <summary>
     /// New versions are active unless the request says otherwise.
     /// </summary>
-    [DataMember(Order = 6)]
+    [DataMember(Order = 6, IsRequired = true)]
     public bool IsActive { get; set; } = true;
     
     [DataMember(Order = 7)]
