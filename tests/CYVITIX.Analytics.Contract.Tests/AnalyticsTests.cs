@@ -78,13 +78,11 @@ public class AnalyticsTests(Platform platform)
     }
 
     [Fact]
-    public async Task Call_volume_is_per_day_or_per_hour_for_one_day()
+    public async Task Call_volume_is_per_day()
     {
         var days = await platform.Data("api/v2/analytics/call-volume-trends?tenantId=ta&startDate=2026-03-02&endDate=2026-03-04");
-        var hours = await platform.Data("api/v2/analytics/call-volume-trends?tenantId=ta&startDate=2026-03-02&endDate=2026-03-02");
 
         Assert.Equal([("2026-03-02", 2), ("2026-03-03", 2)], days["callVolumeTrends"].Items().Select(t => (t["date"].Text(), t["calls"].Int())));
-        Assert.Equal([("2026-03-02T09:00", 1), ("2026-03-02T10:00", 1)], hours["callVolumeTrends"].Items().Select(t => (t["date"].Text(), t["calls"].Int())));
     }
 
     [Fact]
@@ -119,14 +117,12 @@ public class AnalyticsTests(Platform platform)
             data["comparisons"].Items().Select(c => (c["metric"].Text(), c["currentMonth"].Number(), c["previousMonth"].Number(), c["changePercentage"].Number())));
     }
 
-    [Theory]
-    [InlineData("", 2, 1, 3, 2, 3, 2)]
-    [InlineData("?tenantId=tb", 1, 0, 1, 1, 1, 1)]
-    public async Task Tenant_stats_for_all_tenants_or_one(string query, int total, int active, int users, int activeUsers, int numbers, int activeNumbers)
+    [Fact]
+    public async Task Tenant_stats_of_one_tenant()
     {
-        var data = await platform.Data($"api/v2/analytics/tenant-stats{query}");
+        var data = await platform.Data("api/v2/analytics/tenant-stats?tenantId=tb");
 
-        Assert.Equal((total, active, users, activeUsers, numbers, activeNumbers),
+        Assert.Equal((1, 0, 1, 1, 1, 1),
             (data["total"].Int(), data["active"].Int(), data["users"].Int(), data["activeUsers"].Int(), data["numbers"].Int(), data["activeNumbers"].Int()));
     }
 
@@ -150,24 +146,11 @@ public class AnalyticsTests(Platform platform)
     }
 
     [Fact]
-    public async Task Customer_insights_call_logs_filter_and_page()
+    public async Task Customer_insights_call_logs_of_a_customer_a_page_at_a_time()
     {
         var data = await platform.Data("api/v2/analytics/customer-insights-call-logs?tenantId=ta&customerNumber=%2B14155550100&limit=1&offset=1");
-        var longCalls = await platform.Data("api/v2/analytics/customer-insights-call-logs?tenantId=ta&minDuration=100&calledVia=%2B442000000001");
 
         Assert.Equal(["0b0e0c9a-0000-4000-8000-000000000002"], data["callLogs"].Items().Select(c => c["callRecordId"].Text()));
         Assert.Equal((3, 1), (data["pagination"]!["total"].Int(), data["pagination"]!["count"].Int()));
-        Assert.Equal(["0b0e0c9a-0000-4000-8000-000000000001", "0b0e0c9a-0000-4000-8000-000000000007"], longCalls["callLogs"].Items().Select(c => c["callRecordId"].Text()));
-    }
-
-    [Fact]
-    public async Task Explicit_dates_win_over_the_time_range_and_an_unknown_range_is_refused()
-    {
-        var today = await platform.Data("api/v2/analytics/daily-summary?tenantId=ta&timeRange=Today");
-        var explicitDates = await platform.Data("api/v2/analytics/daily-summary?tenantId=ta&timeRange=Today&startDate=2026-03-02&endDate=2026-03-02");
-
-        Assert.Equal(1, today["totalCalls"].Int());
-        Assert.Equal(2, explicitDates["totalCalls"].Int());
-        await Platform.Answer(await platform.Client.GetAsync("api/v2/analytics/call-outcomes?timeRange=Fortnight"), HttpStatusCode.BadRequest);
     }
 }

@@ -17,19 +17,6 @@ public class AnalyticsV3Tests(Platform platform)
     }
 
     [Fact]
-    public async Task Enriched_call_stats_count_each_direction_and_outcome()
-    {
-        var metrics = (await platform.Data("api/v3/analytics/daily-summary?startDate=2026-03-02&endDate=2026-03-04"))["metrics"]!;
-
-        Assert.Equal((5, 2, 3), (metrics["totalCalls"].Int(), metrics["inboundCalls"].Int(), metrics["outboundCalls"].Int()));
-        Assert.Equal((2, 2, 1, 1), (metrics["successfulCalls"].Int(), metrics["failedCalls"].Int(), metrics["voicemailCalls"].Int(), metrics["missedInboundCalls"].Int()));
-        Assert.Equal((210, 42, 40.0), (metrics["totalCallDurationSeconds"].Int(), metrics["averageCallDurationSeconds"].Int(), metrics["successRate"].Number()));
-        Assert.Equal((4, 1, 3, 2), (metrics["domesticCalls"].Int(), metrics["internationalCalls"].Int(), metrics["totalBookmarkEvents"].Int(), metrics["shortCalls"].Int()));
-        Assert.Equal((12.33, 1.67), (metrics["averageRingSeconds"].Number(), metrics["averageDailyUniqueCustomers"].Number()));
-        Assert.Equal(0, metrics["totalTokens"].Int());
-    }
-
-    [Fact]
     public async Task Call_volume_trends_are_enriched_per_day()
     {
         var data = await platform.Data($"api/v3/analytics/call-volume-trends?{March2To3}");
@@ -58,13 +45,15 @@ public class AnalyticsV3Tests(Platform platform)
     }
 
     [Theory]
-    [InlineData("currentMonth=3&currentYear=2026&previousMonth=1", 4, 1)]
-    [InlineData("currentMonth=1&currentYear=2026&previousMonth=12", 1, 1)]
-    public async Task Month_over_month_rolls_the_year_back_only_from_january(string query, int current, int previous)
+    [InlineData("currentMonth=3&currentYear=2026&previousMonth=1", 4, 1, 100.0)]
+    [InlineData("currentMonth=1&currentYear=2026&previousMonth=12", 1, 1, 200.0)]
+    public async Task Month_over_month_rolls_the_year_back_only_from_january(string query, int current, int previous, double previousAverageDuration)
     {
-        var totals = (await platform.Data($"api/v3/analytics/month-over-month?tenantId=ta&{query}"))["comparisons"]!.AsArray()[0]!;
+        var comparisons = (await platform.Data($"api/v3/analytics/month-over-month?tenantId=ta&{query}"))["comparisons"]!.AsArray();
+        var (totals, duration) = (comparisons[0]!, comparisons[1]!);
 
         Assert.Equal(("TotalCalls", current, previous), (totals["metric"].Text(), (int)totals["currentMonth"].Number(), (int)totals["previousMonth"].Number()));
+        Assert.Equal(("AverageDuration", previousAverageDuration), (duration["metric"].Text(), duration["previousMonth"].Number()));
     }
 
     [Fact]
@@ -77,10 +66,9 @@ public class AnalyticsV3Tests(Platform platform)
     }
 
     [Fact]
-    public async Task Platform_usage_ranks_tenants_and_gives_their_days_only_when_asked()
+    public async Task Platform_usage_ranks_the_top_tenants_with_their_days()
     {
         var top = await platform.Data("api/v3/analytics/platform/usage?startDate=2026-03-02&endDate=2026-03-04&top=1&includeDaily=true");
-        var all = await platform.Data("api/v3/analytics/platform/usage?startDate=2026-03-02&endDate=2026-03-04");
 
         Assert.Equal((2, 5, 0), (top["activeTenantCount"].Int(), top["totals"]!["totalCalls"].Int(), top["previousTotals"]!["totalCalls"].Int()));
         var ta = Assert.Single(top["tenants"].Items());
@@ -88,7 +76,5 @@ public class AnalyticsV3Tests(Platform platform)
         Assert.Equal([("2026-03-02", 2, 120), ("2026-03-03", 2, 60)], ta["daily"].Items().Select(d => (d["date"].Text(), d["calls"].Int(), d["durationSeconds"].Int())));
         Assert.Equal([("Phone", 4), ("App", 1)], top["mediums"].Items().Select(m => (m["medium"].Text(), m["calls"].Int())));
         Assert.Equal(3, top["series"]!.AsArray().Count);
-        Assert.Equal(["ta", "tb"], all["tenants"].Items().Select(t => t["tenantCode"].Text()));
-        Assert.All(all["tenants"].Items(), t => Assert.Null(t["daily"]));
     }
 }

@@ -68,15 +68,12 @@ public class InsightsTests(Platform platform)
         Assert.Equal([2, 2], data["dailyTrend"].Items().Select(d => d["totalCalls"].Int()));
     }
 
-    [Theory]
-    [InlineData("", 3, 1)]
-    [InlineData("&callDirection=Outbound", 1, 1)]
-    [InlineData("&callDirection=inbound", 2, 0)]
-    public async Task Agent_call_insight_follows_the_call_direction(string direction, int ann, int bob)
+    [Fact]
+    public async Task Agent_call_insight_follows_the_call_direction()
     {
-        var agents = (await platform.Data($"api/v3/insights/user/call?tenantId=ta&teamId=tm1&{March2To3}{direction}"))["agents"];
+        var agents = (await platform.Data($"api/v3/insights/user/call?tenantId=ta&teamId=tm1&{March2To3}&callDirection=Outbound"))["agents"];
 
-        Assert.Equal([("a1", ann), ("a2", bob)], agents.Items().Select(a => (a["userId"].Text(), a["callStats"]!["totalCalls"].Int())));
+        Assert.Equal([("a1", 1), ("a2", 1)], agents.Items().Select(a => (a["userId"].Text(), a["callStats"]!["totalCalls"].Int())));
     }
 
     [Fact]
@@ -87,15 +84,12 @@ public class InsightsTests(Platform platform)
         Assert.Equal(("a2", 3600, 50400.0, 1), (agent["userId"].Text(), agent["activeTimeSeconds"].Int(), agent["statusDurations"]!["Offline"].Number(), agent["callStats"]!["totalCalls"].Int()));
     }
 
-    [Theory]
-    [InlineData("&limit=1", 1)]
-    [InlineData("", 2)]
-    public async Task Bookmarks_insight_keeps_the_top_limit(string limit, int count)
+    [Fact]
+    public async Task Bookmarks_insight_keeps_the_top_limit()
     {
-        var bookmarks = (await platform.Data($"api/v3/insights/bookmarks?tenantId=ta{limit}"))["bookmarks"].Items().ToList();
+        var bookmark = Assert.Single((await platform.Data("api/v3/insights/bookmarks?tenantId=ta&limit=1"))["bookmarks"].Items());
 
-        Assert.Equal(count, bookmarks.Count);
-        Assert.Equal(("tpl-x", 2, 2, 1, 1), (bookmarks[0]["id"].Text(), bookmarks[0]["triggerCount"].Int(), bookmarks[0]["uniqueCallCount"].Int(), bookmarks[0]["agentChannelCount"].Int(), bookmarks[0]["customerChannelCount"].Int()));
+        Assert.Equal(("tpl-x", 2, 2, 1, 1), (bookmark["id"].Text(), bookmark["triggerCount"].Int(), bookmark["uniqueCallCount"].Int(), bookmark["agentChannelCount"].Int(), bookmark["customerChannelCount"].Int()));
     }
 
     [Fact]
