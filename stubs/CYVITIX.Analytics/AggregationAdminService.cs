@@ -1,5 +1,5 @@
-// Stand-in for the analytics server's daily aggregation: a backfill counts a tenant's seeded calls
-// day by day and records each day's job in memory.
+// Stand-in for the analytics server's daily aggregation: a backfill counts a tenant's (or, with no
+// tenant, every tenant's) seeded calls day by day and records each day's job in memory.
 using System.Collections.Concurrent;
 using CYVITIX.Analytics.Contract.Models.Aggregation;
 using CYVITIX.Analytics.Contract.Services;
@@ -18,7 +18,7 @@ public class AggregationAdminService(Store store) : IAggregationAdminService
         if (request.ToDate.Date < request.FromDate.Date)
             throw new ServiceException(StatusCode.InvalidArgument, "The range ends before it starts.");
 
-        var response = new AggregationBackfillResponse { TenantCode = request.TenantCode, FromDate = request.FromDate, ToDate = request.ToDate, TenantsProcessed = 1 };
+        var response = new AggregationBackfillResponse { TenantCode = request.TenantCode, FromDate = request.FromDate, ToDate = request.ToDate, TenantsProcessed = string.IsNullOrEmpty(request.TenantCode) ? store.Tenants.Count() : 1 };
         for (var day = request.FromDate.Date; day <= request.ToDate.Date; day = day.AddDays(1))
         {
             if (day >= DateTime.UtcNow.Date)

@@ -24,33 +24,35 @@ public class AnalyticsService(Store store, IAlertNotifier alertNotifier, ISlackN
     public Task<CampaignAnalyticsResponse> GetCampaignAnalyticsAsync(CampaignAnalyticsRequest request, CallContext context = default) => Store.Answer(() =>
     {
         var team = store.Users.Find(u => u.Id == request.UserId)?.TeamId;
-        var calls = store.Calls(team: team).Where(c => c.CampaignId == request.CampaignId).ToList();
+        var tenant = Store.CallerTenant(context);
+        var calls = store.Calls(tenant, team: team).Where(c => c.CampaignId == request.CampaignId).ToList();
         var figures = Figures(calls);
-        var average = Figures(calls, Math.Max(1, store.UsersOf(null, team).Count()));
+        var average = Figures(calls, Math.Max(1, store.UsersOf(tenant, team).Count()));
         var user = Figures(calls.Where(c => c.UserId == request.UserId));
         return new CampaignAnalyticsResponse(Campaign(figures), Campaign(average), Campaign(user));
     });
 
     public Task<TeamStatsResponse> GetTeamStatsAsync(TeamStatsRequest request, CallContext callContext = default) => Store.Answer(() =>
     {
-        var calls = store.Calls(period: Period.Resolve(request.From, request.To, null), team: request.TeamId).Where(c =>
+        var tenant = Store.CallerTenant(callContext);
+        var calls = store.Calls(tenant, Period.Resolve(request.From, request.To, null), request.TeamId).Where(c =>
             Store.Matches(request.CallDirections, c.CallDirection) && Store.Matches(request.CallStatuses, c.Status) && Store.Matches(request.CallMediums, c.CallMedium)
-            && Store.Matches(request.AccountIds, c.Account?.RemoteId)
+            && Store.Matches(request.AccountIds, c.Account?.RemoteId) && Store.Matches(request.Sentiments, Summary(c.OpenAICallSummary)?["Sentiment"]?.ToString())
             && (request.BookmarkIds is not { Length: > 0 } || c.Bookmarks?.Any(b => request.BookmarkIds.Contains(b.BookmarkTemplate?.Id)) == true)
             && (request.Keywords is not { Length: > 0 } || request.Keywords.Any(k => $"{c.OpenAICallSummary} {c.Note?.MarkdownText}".Contains(k, StringComparison.OrdinalIgnoreCase)))).ToList();
-        return new TeamStatsResponse(Team(Figures(calls)), Team(Figures(calls, Math.Max(1, store.UsersOf(null, request.TeamId).Count()))), Team(Figures(calls.Where(c => c.UserId == request.UserId))));
+        return new TeamStatsResponse(Team(Figures(calls)), Team(Figures(calls, Math.Max(1, store.UsersOf(tenant, request.TeamId).Count()))), Team(Figures(calls.Where(c => c.UserId == request.UserId))));
     });
 
     public Task<UserStatsResponse> GetUserStatsAsync(UserStatsRequest request, CallContext context = default) => Store.Answer(() =>
     {
-        var calls = store.Calls(period: Period.Resolve(request.From, request.To, null), user: request.UserId).ToList();
+        var calls = store.Calls(Store.CallerTenant(context), Period.Resolve(request.From, request.To, null), user: request.UserId).ToList();
         return new UserStatsResponse { IncomingCalls = calls.Count(Store.Inbound), OutgoingCalls = calls.Count(c => !Store.Inbound(c)), Opportunities = calls.Count(c => c.Opportunity is not null) };
     });
 
     /// <summary>The team's calls by queue state, and the average seconds spent ringing and on the call.</summary>
     public Task<CallQueueAnalyticsResponse> GetCallQueueAnalytics(CallQueueAnalyticsRequest request, CallContext context = default) => Store.Answer(() =>
     {
-        var calls = store.Calls(team: request.TeamId).ToList();
+        var calls = store.Calls(Store.CallerTenant(context), team: request.TeamId).ToList();
         List<CallRecord> In(params string[] statuses) => calls.Where(c => statuses.Any(s => Store.Is(c.Status, s))).ToList();
         static int Average(IEnumerable<int> seconds) => (int)seconds.DefaultIfEmpty().Average();
         var (waiting, onCall, wrapUp, completed) = (In("Queued", "Ringing"), In("InProgress"), In("WrapUp"), In("Completed"));
@@ -82,9 +84,9 @@ public class AnalyticsService(Store store, IAlertNotifier alertNotifier, ISlackN
 
     public Task<GenericListResponse<AuditLogsResponse>> GetAuditLogsStatusAsync(AuditLogsRequest request, CallContext context = default) => Store.Answer(() =>
     {
-        var period = Period.Resolve(request.From, request.To, null);
+        var (period, tenant) = (Period.Resolve(request.From, request.To, null), Store.CallerTenant(context));
         return new GenericListResponse<AuditLogsResponse>(store.AuditEvents
-            .Where(e => (string.IsNullOrEmpty(request.UserId) || e.UserId == request.UserId)
+            .Where(e => (string.IsNullOrEmpty(tenant) || e.TenantCode == tenant) && (string.IsNullOrEmpty(request.UserId) || e.UserId == request.UserId)
                 && (string.IsNullOrEmpty(request.EventType) || Store.Is(e.AuditEventType.ToString(), request.EventType)) && period.Contains(e.CreatedDate))
             .OrderByDescending(e => e.CreatedDate)
             .Select(e => new AuditLogsResponse { Id = e.Id, UserId = e.UserId, EventType = e.AuditEventType.ToString(), TenantCode = e.TenantCode, CreatedDate = e.CreatedDate, CreatedBy = e.CreatedBy, Metadata = e.Metadata })
@@ -300,15 +302,18 @@ public class AnalyticsService(Store store, IAlertNotifier alertNotifier, ISlackN
             numbers.Count, numbers.Count(p => !string.IsNullOrEmpty(p.UsedById)));
     }
 
-    private static int Topics(string? summary)
+    private static int Topics(string? summary) => (Summary(summary)?["LeadingTopics"] as JArray)?.Count ?? 0;
+
+    /// <summary>A call's stored AI summary (sentiment, summary, topics); null when it is absent or not a JSON object.</summary>
+    private static JObject? Summary(string? summary)
     {
         try
         {
-            return string.IsNullOrEmpty(summary) ? 0 : (JObject.Parse(summary)["LeadingTopics"] as JArray)?.Count ?? 0;
+            return string.IsNullOrEmpty(summary) ? null : JObject.Parse(summary);
         }
         catch (JsonReaderException)
         {
-            return 0;
+            return null;
         }
     }
 

@@ -14,32 +14,32 @@ public class InsightsService(Store store, ILogger<InsightsService> logger) : IIn
     public ConcurrentQueue<ClientLogRequest> ClientLogs { get; } = new();
 
     public Task<CallStatsInsightResponse> GetCallWallboardStatsAsync(CallStatsInsightRequest request, CallContext context = default)
-        => Store.Answer(() => new CallStatsInsightResponse(request.TeamId, CallStats(store.Calls(period: Period.Resolve(request.From, request.To, null), team: request.TeamId))));
+        => Store.Answer(() => new CallStatsInsightResponse(request.TeamId, CallStats(store.Calls(Store.CallerTenant(context), Period.Resolve(request.From, request.To, null), request.TeamId))));
 
     public Task<AgentCallStatsInsightResponse> GetAgentCallStatsInsightAsync(AgentCallStatsInsightRequest request, CallContext context = default) => Store.Answer(() =>
     {
         var period = Period.Resolve(request.From, request.To, null);
-        return new AgentCallStatsInsightResponse(store.UsersOf(null, request.TeamId).Select(u => new AgentStatsInsightData(u.Id, Store.Name(u),
+        return new AgentCallStatsInsightResponse(store.UsersOf(Store.CallerTenant(context), request.TeamId).Select(u => new AgentStatsInsightData(u.Id, Store.Name(u),
             CallStats(store.Calls(period: period, user: u.Id).Where(c => string.IsNullOrEmpty(request.CallDirection) || Store.Is(c.CallDirection, request.CallDirection))))).ToArray());
     });
 
     public Task<AgentAvailabilityStatsResponse> GetAgentAvailabilityStatsAsync(AgentAvailabilityStatsRequest request, CallContext context = default) => Store.Answer(() =>
     {
         var period = Period.Resolve(request.From, request.To, null);
-        return new AgentAvailabilityStatsResponse(store.UsersOf(null, userIds: request.UserIds)
+        return new AgentAvailabilityStatsResponse(store.UsersOf(Store.CallerTenant(context), userIds: request.UserIds)
             .Select(u => new AgentStatusStatData(u.Id, Store.Name(u), Store.StatusDurations(u, period))).ToArray());
     });
 
     public Task<ContactInsightResponse> GetContactInsightAsync(ContactInsightRequest request, CallContext context = default)
-        => Store.Answer(() => new ContactInsightResponse([ContactInsight(request.ContactId)]));
+        => Store.Answer(() => new ContactInsightResponse([ContactInsight(request.ContactId, Store.CallerTenant(context))]));
 
     public Task<ContactsInsightResponse> GetContactsInsightAsync(ContactsInsightRequest request, CallContext context = default)
-        => Store.Answer(() => new ContactsInsightResponse(request.ContactIds.Select(ContactInsight).ToArray()));
+        => Store.Answer(() => new ContactsInsightResponse(request.ContactIds.Select(id => ContactInsight(id, Store.CallerTenant(context))).ToArray()));
 
     public Task<TrendingBookmarksResponse> GetTrendingBookmarksAsync(TrendingBookmarksRequest request, CallContext context = default) => Store.Answer(() =>
     {
         var period = Period.Resolve(request.From, request.To, null);
-        return new TrendingBookmarksResponse(store.CallRecords.SelectMany(c => c.Bookmarks ?? [])
+        return new TrendingBookmarksResponse(store.Calls(Store.CallerTenant(context)).SelectMany(c => c.Bookmarks ?? [])
             .Where(b => period.Contains(b.CreatedDate) && b.BookmarkTemplate is not null)
             .GroupBy(b => b.BookmarkTemplate!.Id)
             .Select(g => (Template: g.First().BookmarkTemplate!, Count: g.Count()))
@@ -66,9 +66,9 @@ public class InsightsService(Store store, ILogger<InsightsService> logger) : IIn
     }
 
     /// <summary>A contact's figures from its calls, oldest first.</summary>
-    private InsightData ContactInsight(string contactId)
+    private InsightData ContactInsight(string contactId, string? tenant)
     {
-        var calls = store.CallRecords.Where(c => c.ContactId == contactId).OrderBy(c => c.CreatedDate).ToList();
+        var calls = store.Calls(tenant).Where(c => c.ContactId == contactId).OrderBy(c => c.CreatedDate).ToList();
         var last = calls.LastOrDefault();
         var weeks = calls.Count == 0 ? 1 : Math.Max(1, (calls[^1].CreatedDate!.Value - calls[0].CreatedDate!.Value).TotalDays / 7);
         return new InsightData

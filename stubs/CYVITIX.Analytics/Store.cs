@@ -8,6 +8,7 @@ using CYVITIX.Service.Datastore.Postgres.Models.Call;
 using Grpc.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
+using ProtoBuf.Grpc;
 
 namespace CYVITIX.Analytics;
 
@@ -92,6 +93,9 @@ public class Store
             && (string.IsNullOrEmpty(team) || c.TeamId == team)
             && (string.IsNullOrEmpty(user) || c.UserId == user)
             && (period ?? Period.All).Contains(c.CreatedDate));
+
+    /// <summary>The signed-in caller's tenant, from the tenant-code header; empty or absent keeps all tenants.</summary>
+    public static string? CallerTenant(CallContext context) => context.RequestHeaders?.GetValue("tenant-code");
 
     public IEnumerable<User> UsersOf(string? tenant, string? team = null, string[]? userIds = null) =>
         Users.Where(u => (string.IsNullOrEmpty(tenant) || u.TenantCode == tenant)

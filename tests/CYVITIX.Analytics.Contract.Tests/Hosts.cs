@@ -64,8 +64,9 @@ public sealed class Platform : IAsyncLifetime
         {
             ["AnalyticsContract:GatewayUrl"] = $"http://127.0.0.1:{FreePort()}",
             ["Discovery:CYVITIX.Analytics"] = serverUrl,
+            ["SignIn:Tokens:0:UserId"] = "a1",
+            ["SignIn:Tokens:0:TenantCode"] = "ta",
             ["ApiKeys:0"] = "test-key",
-            ["ApiKeys:1"] = "limit-key",
         });
         Gateway.UseKestrel();
         Gateway.StartServer();
