@@ -138,6 +138,7 @@ public class AnalyticsController : ApiController
     /// Receives Twilio alert webhooks and forwards alerts of level ERROR to the analytics service.
     /// </summary>
     [AllowAnonymous]
+    [ValidateTwilioRequest]
     [HttpPost("twilioalert")]
     public async Task<IActionResult> GetTwilioCallAlertAsync([FromQuery] string accountName, [FromForm] TwilioAlert request, CancellationToken cancellationToken = default)
     {

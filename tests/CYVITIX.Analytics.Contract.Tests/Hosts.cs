@@ -1,6 +1,8 @@
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
 using System.Text.Json.Nodes;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
@@ -67,6 +69,7 @@ public sealed class Platform : IAsyncLifetime
             ["SignIn:Tokens:0:UserId"] = "a1",
             ["SignIn:Tokens:0:TenantCode"] = "ta",
             ["ApiKeys:0"] = "test-key",
+            ["Twilio:AuthToken"] = "test-twilio-token",
         });
         Gateway.UseKestrel();
         Gateway.StartServer();
@@ -96,6 +99,11 @@ public sealed class Platform : IAsyncLifetime
         Assert.True(response.StatusCode == expected, $"{response.StatusCode}: {body}");
         return body.Length == 0 ? new JsonObject() : JsonNode.Parse(body)!;
     }
+
+    /// <summary>Twilio's signature: the URL followed by each form field's name and value, in name order, under HMAC-SHA1.</summary>
+    public static string TwilioSignature(string url, Dictionary<string, string> form, string token) =>
+        Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes(token)).ComputeHash(Encoding.UTF8.GetBytes(
+            url + string.Concat(form.OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + f.Value)))));
 
     private static int FreePort()
     {

@@ -94,16 +94,24 @@ public class ServerJobsTests(Platform platform)
     }
 
     [Fact]
-    public async Task Only_an_error_level_twilio_alert_is_posted_to_the_webhook()
+    public async Task Only_a_signed_error_level_twilio_alert_is_posted_to_the_webhook()
     {
         var payload = """{"resource_sid":"CA77","error_code":"11200","more_info":{"Msg":"HTTP retrieval failure"}}""";
-        FormUrlEncodedContent Form(string level) => new(new Dictionary<string, string> { ["Level"] = level, ["Payload"] = payload, ["Sid"] = "NO1", ["AccountSid"] = "AC9" });
         var anonymous = platform.Gateway.CreateClient();
+        const string route = "api/v1/analytics/twilioalert?accountName=acme";
+        HttpRequestMessage Alert(string level, bool signed)
+        {
+            var form = new Dictionary<string, string> { ["Level"] = level, ["Payload"] = payload, ["Sid"] = "NO1", ["AccountSid"] = "AC9" };
+            var request = new HttpRequestMessage(HttpMethod.Post, route) { Content = new FormUrlEncodedContent(form) };
+            if (signed) request.Headers.Add("X-Twilio-Signature", Platform.TwilioSignature(anonymous.BaseAddress + route, form, "test-twilio-token"));
+            return request;
+        }
         platform.Posted.Clear();
 
-        await Platform.Answer(await anonymous.PostAsync("api/v1/analytics/twilioalert?accountName=acme", Form("WARNING")), HttpStatusCode.OK);
+        await Platform.Answer(await anonymous.SendAsync(Alert("ERROR", signed: false)), HttpStatusCode.Forbidden);
+        await Platform.Answer(await anonymous.SendAsync(Alert("WARNING", signed: true)), HttpStatusCode.OK);
         Assert.Empty(platform.Posted);
-        await Platform.Answer(await anonymous.PostAsync("api/v1/analytics/twilioalert?accountName=acme", Form("ERROR")), HttpStatusCode.OK);
+        await Platform.Answer(await anonymous.SendAsync(Alert("ERROR", signed: true)), HttpStatusCode.OK);
 
         var text = Newtonsoft.Json.JsonConvert.DeserializeObject<AlertMessage>(Assert.Single(platform.Posted))!.text;
         Assert.All(["acme", "AC9", "11200", "HTTP retrieval failure", "CA77"], part => Assert.Contains(part, text));
