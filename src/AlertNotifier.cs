@@ -17,7 +17,7 @@ public class AlertNotifier: IAlertNotifier
         using var client = new HttpClient();
         var content = new StringContent(JsonConvert.SerializeObject(message), Encoding.UTF8, "application/json");
         
-        logger.LogInformation($"Sending the alert message with content: {content.ToString()} and message: {message}");
+        logger.LogInformation($"Sending the alert message with content: {await content.ReadAsStringAsync().ConfigureAwait(false)} and message: {message}");
         
         // Exceptions from the network call itself are not caught and reach the caller.
         var response = await client.PostAsync(webhookEndpoint, content).ConfigureAwait(false);

@@ -19,7 +19,7 @@ namespace CYVITIX.Analytics.Contract.Services
                 // C# spelling.
                 var stringContent = new StringContent(JsonConvert.SerializeObject(message),   
                                                 Encoding.UTF8, "application/json");
-                logger.LogInformation($"Sending the alert message with content: {stringContent.ToString()} and message: {message}");
+                logger.LogInformation($"Sending the alert message with content: {await stringContent.ReadAsStringAsync().ConfigureAwait(false)} and message: {message}");
                 var response = await client.PostAsync(webhookEndpoint, stringContent).ConfigureAwait(false);
                 // A rejected post is only logged and does not throw, so callers cannot tell it
                 // failed. Network errors from PostAsync still reach the caller.

@@ -15,8 +15,6 @@ using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.Primitives;
 using Newtonsoft.Json;
-using System.Security.Cryptography;
-using System.Text;
 
 namespace CYVITIX.Analytics.Contract.Tests;
 
@@ -107,7 +105,7 @@ public class CallRecordMappingTests
         var unknown = record.GetContactCalleeDetails(new Account(), new Contact { ContactType = ContactType.Unknown, MobilePhone = "+442" }, model);
 
         Assert.Equal(("Acme", "acc-1", "+441"), (model.AccountName, model.AccountReference, model.AccountPhoneNumber));
-        Assert.Equal(("Acme", CalleeType.Account), (stored.Name, stored.CalleeType));
+        Assert.Equal(("Acme", CalleeType.Account, "acc-1"), (stored.Name, stored.CalleeType, stored.Reference));
         Assert.Equal((CalleeType.Contact, "remote-9"), (missing.CalleeType, missing.Reference));
         Assert.Equal(("Unknown", "+442"), (model.ContactName, model.ContactPhoneNumber));
         Assert.Equal("Unknown", unknown.Name);
@@ -159,8 +157,6 @@ public class FilterTests
     {
         const string url = "https://gateway.example.com/api/v1/analytics/twilioalert?accountName=acme";
         var form = new Dictionary<string, string> { ["Level"] = "ERROR", ["Sid"] = "NO1" };
-        // Twilio signs the URL followed by each form field's name and value, in name order, with HMAC-SHA1.
-        var signed = url + string.Concat(form.OrderBy(f => f.Key, StringComparer.Ordinal).Select(f => f.Key + f.Value));
         var http = new DefaultHttpContext();
         http.Request.Scheme = "https";
         http.Request.Host = new HostString("gateway.example.com");
@@ -169,7 +165,7 @@ public class FilterTests
         http.Request.ContentType = "application/x-www-form-urlencoded";
         http.Request.Form = new FormCollection(form.ToDictionary(f => f.Key, f => new StringValues(f.Value)));
         if (signingToken is not null)
-            http.Request.Headers["X-Twilio-Signature"] = Convert.ToBase64String(new HMACSHA1(Encoding.UTF8.GetBytes(signingToken)).ComputeHash(Encoding.UTF8.GetBytes(signed)));
+            http.Request.Headers["X-Twilio-Signature"] = Platform.TwilioSignature(url, form, signingToken);
         var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?> { ["Twilio:AuthToken"] = "secret" }).Build();
         var context = ActionContext(http);
         var reached = false;

@@ -79,11 +79,9 @@ namespace CYVITIX.Analytics.Contract.Models.Data
                 try
                 {
                     JObject openAICallSummary = JObject.Parse(callRecord.OpenAICallSummary);
-                    // JObject indexing returns null for an absent key, so calling ToString on it
-                    // throws; the catch below then clears sentiment, summary and topics together,
-                    // so a summary missing either key yields no values at all.
-                    sentiment = openAICallSummary?[AiEnum.Sentiment.ToString()].ToString() ?? string.Empty;
-                    summary = openAICallSummary?[AiEnum.ConversationSummary.ToString()].ToString() ?? string.Empty;
+                    // An absent key yields an empty value without clearing the others.
+                    sentiment = openAICallSummary?[AiEnum.Sentiment.ToString()]?.ToString() ?? string.Empty;
+                    summary = openAICallSummary?[AiEnum.ConversationSummary.ToString()]?.ToString() ?? string.Empty;
                     // Topics are read only when LeadingTopics is a JSON array; a string or object
                     // there leaves the list empty without an error.
                     if (openAICallSummary?[AiEnum.LeadingTopics.ToString()] is JArray topicsArray)
@@ -255,6 +253,7 @@ namespace CYVITIX.Analytics.Contract.Models.Data
             callDetails.CalleeType = calleeDetails.CalleeType;
             callDetails.Name = calleeDetails.Name;
             callDetails.PhoneNumber = calleeDetails.PhoneNumber;
+            callDetails.Reference = calleeDetails.RemoteId;
 
             // Set additional properties based on CalleeType
             if (calleeDetails != null && calleeDetails.CalleeType == CYVITIX.Service.Datastore.Postgres.Constants.CalleeType.Contact)
