@@ -29,11 +29,11 @@ public class InsightsController : ApiController
     private readonly IRequestData _requestData;
     private readonly ILogger<InsightsController> _logger;
 
-    public InsightsController(IDiscoverableService<IInsightsService> insightsServiceeDiscovery,
+    public InsightsController(IDiscoverableService<IInsightsService> insightsServiceDiscovery,
         ILogger<InsightsController> logger,
         IRequestData requestData) : base(logger)
     {
-        _insightsServiceDiscovery = insightsServiceeDiscovery;
+        _insightsServiceDiscovery = insightsServiceDiscovery;
         _requestData = requestData;
         _logger = logger;
     }
