@@ -52,10 +52,8 @@ public class AnalyticsController : ApiController
         // A new backend instance is resolved on every request, so no service reference is held
         // between calls; a null result means discovery found nothing usable.
         var service = await _analyticsServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
-        // The cast to BaseResponse selects the FormatResponse overload used for the 503 result
-        // declared on each action.
         if (service is null)
-            return FormatResponse((BaseResponse)new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetDailyCallSummaryAsync));
+            return FormatResponse(new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetDailyCallSummaryAsync));
 
         // The call context is built only after a service is found and carries the request data and
         // cancellation token into the remote call.
@@ -88,7 +86,7 @@ public class AnalyticsController : ApiController
     {
         var service = await _analyticsServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
         if (service is null)
-            return FormatResponse((BaseResponse)new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetCallVolumeTrendsAsync));
+            return FormatResponse(new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetCallVolumeTrendsAsync));
 
         var ctx = ConfigureCallContext(_requestData, cancellationToken);
         var response = await service.GetCallVolumeTrendsAsync(new AnalyticsV3RangeRequest
@@ -116,7 +114,7 @@ public class AnalyticsController : ApiController
     {
         var service = await _analyticsServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
         if (service is null)
-            return FormatResponse((BaseResponse)new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetCallDistributionAsync));
+            return FormatResponse(new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetCallDistributionAsync));
 
         var ctx = ConfigureCallContext(_requestData, cancellationToken);
         // Same shape as the range request with an added distribution type selecting how calls are
@@ -146,7 +144,7 @@ public class AnalyticsController : ApiController
     {
         var service = await _analyticsServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
         if (service is null)
-            return FormatResponse((BaseResponse)new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetCallOutcomesAsync));
+            return FormatResponse(new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetCallOutcomesAsync));
 
         var ctx = ConfigureCallContext(_requestData, cancellationToken);
         var response = await service.GetCallOutcomesAsync(new AnalyticsV3RangeRequest
@@ -174,7 +172,7 @@ public class AnalyticsController : ApiController
     {
         var service = await _analyticsServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
         if (service is null)
-            return FormatResponse((BaseResponse)new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetMonthOverMonthComparisonAsync));
+            return FormatResponse(new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetMonthOverMonthComparisonAsync));
 
         var ctx = ConfigureCallContext(_requestData, cancellationToken);
         // Defaults for month and year come from UTC, so near midnight at month end the default can
@@ -213,7 +211,7 @@ public class AnalyticsController : ApiController
     {
         var service = await _analyticsServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
         if (service is null)
-            return FormatResponse((BaseResponse)new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetTenantStatsAsync));
+            return FormatResponse(new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)), nameof(GetTenantStatsAsync));
 
         var ctx = ConfigureCallContext(_requestData, cancellationToken);
         // Only the tenant id is sent; no time range applies to tenant statistics.
@@ -243,7 +241,7 @@ public class AnalyticsController : ApiController
         var service = await _analyticsServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
         if (service is null)
             return FormatResponse(
-                (BaseResponse)new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)),
+                new ServiceNotAvaliableResponse(nameof(IAnalyticsV3Service)),
                 nameof(GetPlatformUsageAsync));
 
         var ctx = ConfigureCallContext(_requestData, cancellationToken);
