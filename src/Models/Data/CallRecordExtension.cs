@@ -119,18 +119,18 @@ namespace CYVITIX.Analytics.Contract.Models.Data
             // recent, then returns all of that child's events, not only the matching ones.
             // Timestamps go through DateTime.Parse, so an unparsable timestamp on a matching event
             // throws out of this method.
-            var flowProgressevents = callflow.ChildCalls
+            var flowProgressEvents = callflow.ChildCalls
                 .Where(cf => cf.ProgressEvents.Any(pe => pe.ProgressStatus == callflow.ParentCallStatus))
                 .OrderByDescending(cf => cf.ProgressEvents.Where(pe => pe.ProgressStatus == callflow.ParentCallStatus).Max(pe => DateTime.Parse(pe.Timestamp)))
                 .FirstOrDefault()?.ProgressEvents;
 
             // No child call reached the parent status (or there are no child calls), so the call
             // flow is an empty list rather than null.
-            if (flowProgressevents is null)
+            if (flowProgressEvents is null)
             {
                 return callFlowDBList;
             }
-            foreach (var progressEvent in flowProgressevents)
+            foreach (var progressEvent in flowProgressEvents)
             {
                 CallFlowDB callFlowDB = new()
                 {
@@ -164,11 +164,10 @@ namespace CYVITIX.Analytics.Contract.Models.Data
             // null falls through.
             contactCalleeDetailsInfo.PhoneNumber = contact?.Phone ?? contact?.MobilePhone ?? string.Empty;
 
-            var calleeContactDetails = contactCalleeDetailsInfo;
-            callDetailsWithActions.ContactName = calleeContactDetails?.Name;
-            callDetailsWithActions.ContactReference = calleeContactDetails?.Reference;
-            callDetailsWithActions.ContactPhoneNumber = calleeContactDetails?.PhoneNumber;
-            return calleeContactDetails;
+            callDetailsWithActions.ContactName = contactCalleeDetailsInfo.Name;
+            callDetailsWithActions.ContactReference = contactCalleeDetailsInfo.Reference;
+            callDetailsWithActions.ContactPhoneNumber = contactCalleeDetailsInfo.PhoneNumber;
+            return contactCalleeDetailsInfo;
         }
 
         /// <summary>
@@ -184,12 +183,11 @@ namespace CYVITIX.Analytics.Contract.Models.Data
             accountCalleeDetailsInfo.Reference = account?.RemoteId;
             accountCalleeDetailsInfo.Name = account?.Name;
             accountCalleeDetailsInfo.PhoneNumber = account?.Phone;
-            var calleeAccountDetails = accountCalleeDetailsInfo;
-            callDetailsWithActions.AccountName = calleeAccountDetails?.Name;
-            callDetailsWithActions.AccountReference = calleeAccountDetails?.Reference;
-            callDetailsWithActions.AccountPhoneNumber = calleeAccountDetails?.PhoneNumber;
+            callDetailsWithActions.AccountName = accountCalleeDetailsInfo.Name;
+            callDetailsWithActions.AccountReference = accountCalleeDetailsInfo.Reference;
+            callDetailsWithActions.AccountPhoneNumber = accountCalleeDetailsInfo.PhoneNumber;
 
-            return calleeAccountDetails;
+            return accountCalleeDetailsInfo;
         }
 
         /// <summary>
@@ -278,7 +276,7 @@ namespace CYVITIX.Analytics.Contract.Models.Data
         {
             // Events are emitted oldest first regardless of input order.
             var sortedAuditEvent = auditEvents.OrderBy(ae => ae.CreatedDate);
-            var auditEventBDList = new List<AuditEventDB>();
+            var auditEventDBList = new List<AuditEventDB>();
             foreach (var auditEvent in sortedAuditEvent)
             {
                 AuditEventDB auditEventDB = new()
@@ -286,10 +284,10 @@ namespace CYVITIX.Analytics.Contract.Models.Data
                     StartTime = auditEvent.CreatedDate,
                     Type = auditEvent.AuditEventType
                 };
-                auditEventBDList.Add(auditEventDB);
+                auditEventDBList.Add(auditEventDB);
             }
 
-            return auditEventBDList;
+            return auditEventDBList;
         }
 
         public static List<BookmarkDB> ToBookmarksDBModel(
