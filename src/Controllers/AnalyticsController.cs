@@ -76,10 +76,10 @@ public class AnalyticsController : ApiController
     [ProducesResponseType(typeof(ObjectResponse<UserStatsResponse>), 200)]
     [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
     [ProducesResponseType(401)]
-    public async Task<IActionResult> GetUserStatusAsync([FromQuery] string userId, [FromQuery] DateTime from, [FromQuery] DateTime to, CancellationToken cancellationToken = default) 
+    public async Task<IActionResult> GetUserStatsAsync([FromQuery] string userId, [FromQuery] DateTime from, [FromQuery] DateTime to, CancellationToken cancellationToken = default) 
     {
         var service = await _analyticsServiceDiscovery.GetServiceAsync(cancellationToken);
-        if (service is null) return FormatResponse(new ServiceNotAvaliableResponse(nameof(IAnalyticsService)), nameof(GetUserStatusAsync));
+        if (service is null) return FormatResponse(new ServiceNotAvaliableResponse(nameof(IAnalyticsService)), nameof(GetUserStatsAsync));
         
         var context = ConfigureCallContext(_requestData, cancellationToken);
         var request = new UserStatsRequest
@@ -89,7 +89,7 @@ public class AnalyticsController : ApiController
             UserId = userId
         };
         var response = await service.GetUserStatsAsync(request, context);
-        return FormatResponse(response, nameof(GetUserStatusAsync));
+        return FormatResponse(response, nameof(GetUserStatsAsync));
     }
 
 

@@ -43,7 +43,7 @@ public class DataDownloadController : ApiController
     [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
     [Authorize(AuthenticationSchemes = "ApiKey")]
     [LimitRequest(MaxRequests = 200, TimeWindow = 60)]
-    public async Task<IActionResult> SearchContacts([FromBody] Models.DataDownload.DataDownloadRequest request, CancellationToken cancellationToken = default)
+    public async Task<IActionResult> SearchCallDetails([FromBody] Models.DataDownload.DataDownloadRequest request, CancellationToken cancellationToken = default)
     {
         // Discovery is repeated on every request, so a service that disappears or reappears is
         // picked up without restarting this controller.
@@ -53,7 +53,7 @@ public class DataDownloadController : ApiController
         // ServiceNotAvaliableResponse instead of calling the backend.
         if (dataDownloadService == null)
         {
-            return FormatResponse(new ServiceNotAvaliableResponse(nameof(IDataDownloadService)), nameof(SearchContacts));
+            return FormatResponse(new ServiceNotAvaliableResponse(nameof(IDataDownloadService)), nameof(SearchCallDetails));
         }
 
         // Call options carry the request data and the caller's cancellation token to the backend
@@ -61,7 +61,7 @@ public class DataDownloadController : ApiController
         var callOptions = ConfigureCallContext(_requestData, cancellationToken);
         var callDetails = await dataDownloadService.GetCallDetailsAsync(request, callOptions).ConfigureAwait(false);
 
-        return FormatListResponse<Models.Data.CallRecordForCallDetailsDB>(callDetails, nameof(SearchContacts));
+        return FormatListResponse<Models.Data.CallRecordForCallDetailsDB>(callDetails, nameof(SearchCallDetails));
     }
 
     [HttpPost("call-logs")]
@@ -72,7 +72,7 @@ public class DataDownloadController : ApiController
     [LimitRequest(MaxRequests = 200, TimeWindow = 60)]
     public async Task<IActionResult> GetCallLogs([FromBody] CallLogsRequest request, CancellationToken cancellationToken = default)
     {
-        // Same discovery, rate limit and call-context order as SearchContacts; only the request
+        // Same discovery, rate limit and call-context order as SearchCallDetails; only the request
         // type and backend method differ.
         IDataDownloadService? dataDownloadService = await _dataDownloadServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
 
